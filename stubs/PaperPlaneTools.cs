@@ -1,0 +1,2 @@
+// Stand-in for the PaperPlaneTools plug-in, which src/ only imports.
+namespace PaperPlaneTools { }
