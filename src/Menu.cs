@@ -70,11 +70,11 @@ public class Menu : MonoBehaviour
 		if (!PlayerPrefs.HasKey ("Ctrl"))
 			PlayerPrefs.SetInt ("Ctrl", 1);
 		// Any stored value other than 1, 2 or 3 leaves the control sprites as they are.
-		if (PlayerPrefs.GetInt ("Ctrl") == 1) {
+		if (PlayerPrefs.GetInt ("Ctrl") == 2) {
 			Ctrl [2].sprite = CtrlNormal [2];
 			Ctrl [0].sprite = CtrlPressed [0];
 			Ctrl [1].sprite = CtrlNormal [1];
-		} else if (PlayerPrefs.GetInt ("Ctrl") == 2) {
+		} else if (PlayerPrefs.GetInt ("Ctrl") == 1) {
 			Ctrl [2].sprite = CtrlNormal [2];
 			Ctrl [0].sprite = CtrlNormal [0];
 			Ctrl [1].sprite = CtrlPressed [1];
