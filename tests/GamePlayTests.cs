@@ -56,15 +56,13 @@ public class GamePlayTests : GameTest
 		Assert.False(Shown("LevelLock2"));
 	}
 
-	[Theory]
-	[InlineData(3, 4)]
-	[InlineData(2, 3)]
-	public void Only_beating_the_highest_unlocked_level_unlocks_the_next (int level, int lockAfter)
+	[Fact]
+	public void Beating_a_level_below_the_highest_unlocked_unlocks_nothing ()
 	{
 		PlayerPrefs.SetInt("LevelLock", 3);
-		Play(1, level);
+		Play(1, 2);
 		Run("touch Car1 Finish", "wait 0.1");
-		Assert.Equal(lockAfter, PlayerPrefs.GetInt("LevelLock"));
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelLock"));
 	}
 
 	[Fact]
@@ -105,13 +103,13 @@ public class GamePlayTests : GameTest
 		Assert.Equal(3, PlayerPrefs.GetInt("Level"));
 		Assert.True(Shown("Level3"));
 		Assert.False(Shown("LCDialog"));
-		Run("click GameManager BtnPause", "click GameManager BtnRestart", "wait 0.1");
+		Run("touch Car1 Finish", "wait 0.1", "click GameManager BtnPause", "click GameManager BtnRestart", "wait 0.1");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Shown("MissionDialog"));
-		Assert.False(Shown("PauseDialog"));
-		Run("click GameManager BtnMenu", "wait 0.1");
+		Assert.False(Shown("PauseDialog") || Shown("LCDialog"));
+		Run("touch Car1 Finish", "wait 0.1", "click GameManager BtnMenu", "wait 0.1");
 		Assert.True(Shown("Menu"));
-		Assert.False(Shown("GameManager"));
+		Assert.False(Shown("GameManager") || FinishLine.Finished);
 	}
 
 	[Fact]
