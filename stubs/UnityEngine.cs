@@ -38,10 +38,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T> () where T : Object
 		{
-			foreach (GameObject go in Host.objects)
-				if (go && go.active && go.GetComponent<T>() != null)
-					return go.GetComponent<T>();
-			return null;
+			return Host.Shown.Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
 		}
 	}
 
@@ -94,12 +91,12 @@ namespace UnityEngine
 
 		public static GameObject Find (string name)
 		{
-			return Host.objects.FirstOrDefault(go => go && go.active && go.name == name);
+			return Host.Shown.FirstOrDefault(go => go.name == name);
 		}
 
 		public static GameObject FindWithTag (string tag)
 		{
-			return Host.objects.FirstOrDefault(go => go && go.active && go.tag == tag);
+			return Host.Shown.FirstOrDefault(go => go.tag == tag);
 		}
 
 		public static GameObject FindGameObjectWithTag (string tag) { return FindWithTag(tag); }
