@@ -24,25 +24,25 @@ public class MyGifManager
         LoopCount = loopcount;
         Width = width;
         Height = height;
-        string SFP = Application.persistentDataPath + "/" + Name+Key;
+        string SavePathPrefix = Application.persistentDataPath + "/" + Name+Key;
         int n = 0;
 
-        string T = name+ "\n"+id+"\n"+loopcount+"\n"+width+"\n"+height;
+        string InfoText = name+ "\n"+id+"\n"+loopcount+"\n"+width+"\n"+height;
         foreach (var item in MyGif)
         {
             byte[] _bytes = item.m_texture2d.EncodeToPNG();
             // Existing files are never overwritten, so saving again under the same Name keeps the
             // old frames and text.
-            if (!File.Exists(SFP + n + TextureExtention))
+            if (!File.Exists(SavePathPrefix + n + TextureExtention))
             {
-                File.WriteAllBytes(SFP + n + TextureExtention, _bytes);
+                File.WriteAllBytes(SavePathPrefix + n + TextureExtention, _bytes);
             }
             n++;
-            T = T + "\n" + item.m_delaySec;
+            InfoText = InfoText + "\n" + item.m_delaySec;
         }
-        if (!File.Exists(SFP + ".txt"))
+        if (!File.Exists(SavePathPrefix + ".txt"))
         {
-            File.WriteAllText(SFP + ".txt", T);
+            File.WriteAllText(SavePathPrefix + ".txt", InfoText);
         }
     }
 }
