@@ -116,21 +116,21 @@ public class PopupView : MonoBehaviour
         {
             // NativeLocalFlag picks which set of AdIDs fields supplies the game name and store id.
             // The message is the body text, a space, then the game name.
-            NativeDialog editBox = new NativeDialog(PelderixAdSdk.AdIDs.NativeTitle,
+            NativeDialog dialog = new NativeDialog(PelderixAdSdk.AdIDs.NativeTitle,
            PelderixAdSdk.AdIDs.NativeBodyText + " " + PelderixAdSdk.AdIDs.LocalNativeGameName);
 
-            editBox.SetUrlString("https://play.google.com/store/apps/details?id=" + PelderixAdSdk.AdIDs.LocalNativeURL + "");
+            dialog.SetUrlString("https://play.google.com/store/apps/details?id=" + PelderixAdSdk.AdIDs.LocalNativeURL + "");
 
-            editBox.init();
+            dialog.init();
         }
         else
         {
-            NativeDialog editBox = new NativeDialog(PelderixAdSdk.AdIDs.NativeTitle,
+            NativeDialog dialog = new NativeDialog(PelderixAdSdk.AdIDs.NativeTitle,
            PelderixAdSdk.AdIDs.NativeBodyText + " " + PelderixAdSdk.AdIDs.NativeGameName);
 
-            editBox.SetUrlString("https://play.google.com/store/apps/details?id=" + PelderixAdSdk.AdIDs.NativeURL + "");
+            dialog.SetUrlString("https://play.google.com/store/apps/details?id=" + PelderixAdSdk.AdIDs.NativeURL + "");
 
-            editBox.init();
+            dialog.init();
         }
     }
 
